@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Exposes one instance of T per type; if none exists in the scene, Instance creates a new
+/// GameObject named after the type.
+/// </summary>
+public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
+{
+    private static T m_instance;
+
+    public static T Instance
+    {
+        get
+        {
+            if (m_instance == null)
+            {
+                m_instance = FindObjectOfType<T>();
+                if (m_instance == null)
+                {
+                    GameObject singleton = new GameObject(typeof(T).Name);
+                    m_instance = singleton.AddComponent<T>();
+                }
+            }
+
+            return m_instance;
+        }
+    }
+
+    [SerializeField] private bool dontDestroy;
+    public virtual void Awake()
+    {
+        // The first instance to wake up keeps the slot; any later one destroys its whole
+        // GameObject, not just this component.
+        if (m_instance == null)
+        {
+            m_instance = this as T;
+
+            if (dontDestroy)
+            {
+                // DontDestroyOnLoad only works on root objects, so the object is unparented first.
+                transform.parent = null;
+                DontDestroyOnLoad(gameObject);
+            }
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
+    }
+
+
+}
