@@ -70,9 +70,9 @@ public class Temporizador : MonoBehaviour
             Debug.Log("Han pasado " + Diferencia.Days.ToString() + "Dias, " + Diferencia.Hours.ToString() + "horas y " + Diferencia.Minutes.ToString() + "Minutos");
             Debug.Log("Han pasado " + Diferencia.TotalMinutes.ToString() + "Total de minuts");
 
-            // Days are ignored: only Hours and Minutes are used, so 1 day and 5 minutes counts as
-            // 5 minutes.
-            int _horas = Diferencia.Hours;
+            // Whole hours, days included, plus the minutes, so 1 day and 5 minutes counts as
+            // 1445 minutes.
+            int _horas = (int)Diferencia.TotalHours;
             int _minutos = Diferencia.Minutes;
 
             Debug.Log("Minutos que Pasaron (Antes del calculo) " + _minutos);
@@ -125,9 +125,9 @@ public class Temporizador : MonoBehaviour
 
 
 
-                // Only the minutes part of the elapsed time is used here, without the hours, when
-                // working out how many points to add.
-                int min = Diferencia.Minutes;
+                // All the minutes that passed, hours and days included, count for the points to
+                // add.
+                int min = (int)Diferencia.TotalMinutes;
 
 
 

@@ -64,14 +64,14 @@ public class VidaPlayer : MonoBehaviourPun, IPunObservable
     }
 
     /// <summary>
-    /// Runs on every client. Each call subtracts 10 and clamps at zero, and reaching zero sets
-    /// HeMuerto.
+    /// Runs on every client. Each call subtracts CantidadDaño (30 for serpent fire, else 10), sets
+    /// it back to 10 and clamps at zero, and reaching zero sets HeMuerto.
     /// </summary>
     [PunRPC]
     public void RecibiendoDaño()
     {
-        CantidadDaño = 10;
         SaludActual -= CantidadDaño;
+        CantidadDaño = 10;
         
         Debug.Log("La SaludActual del personaje es de..." +SaludActual);
 
