@@ -439,7 +439,7 @@ namespace UnityEngine
             if (loading) return;
             foreach (var m in components.OfType<MonoBehaviour>().ToList())
             {
-                if (!m || !m.gameObject.activeInHierarchy || !objects.Contains(m.gameObject)) continue;
+                if (!m || !m.gameObject.activeInHierarchy) continue;
                 if (!m.awoken)
                 {
                     m.awoken = true;
