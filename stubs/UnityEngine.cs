@@ -414,6 +414,7 @@ namespace UnityEngine
 
         public static void LoadScene(string name)
         {
+            Action build = scenes[name];
             foreach (var root in objects.Where(g => g.transform.parent == null && !kept.Contains(g)).ToList()) DestroyNow(root);
             routines.Clear();
             destroyQueue.Clear();
@@ -421,7 +422,7 @@ namespace UnityEngine
             buttons.Clear();
             sceneName = name;
             loading = true;
-            try { scenes[name](); }
+            try { build(); }
             finally { loading = false; }
             Enable(objects.SelectMany(g => g.components).ToList());
         }
