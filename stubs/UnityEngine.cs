@@ -341,18 +341,28 @@ namespace UnityEngine
 
     public static class Resources
     {
-        /// <summary>Loads the placeholder Resources/PATH.* beside the program; a missing one loads as null.
-        /// A prefab's file holds its tag on a line "m_TagString: TAG".</summary>
+        static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+        /// <summary>Loads the placeholder Resources/PATH.* beside the program once, and then returns the
+        /// same asset, as Unity does; a missing one loads as null. A prefab's file holds its tag on a
+        /// line "m_TagString: TAG".</summary>
         public static T Load<T>(string path) where T : Object
+        {
+            if (!loaded.TryGetValue(typeof(T).Name + ":" + path, out Object asset))
+                loaded[typeof(T).Name + ":" + path] = asset = Read<T>(path);
+            return (T)asset;
+        }
+
+        static T Read<T>(string path) where T : Object
         {
             string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
             string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
             if (file == null) return null;
             if (typeof(T) != typeof(GameObject))
             {
-                var asset = (T)Activator.CreateInstance(typeof(T));
-                asset.name = Path.GetFileName(path);
-                return asset;
+                var created = (T)Activator.CreateInstance(typeof(T));
+                created.name = Path.GetFileName(path);
+                return created;
             }
             var prefab = Engine.Prefab(new GameObject(Path.GetFileName(path)));
             foreach (string line in File.ReadAllLines(file))
