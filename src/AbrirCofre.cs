@@ -145,11 +145,12 @@ public class AbrirCofre : MonoBehaviour
     }
 
     /// <summary>
-    /// Handler for the tap-to-open prompt; it hides the prompt so the same tap cannot be repeated.
+    /// Handler for the tap-to-open prompt: it opens the chest that is shown and hides the prompt so
+    /// the same tap cannot be repeated.
     /// </summary>
     public void TocarParaAbrir()
     {
-        if (CofreBasico)
+        if (CofreBasico.activeSelf)
         {
             Debug.Log("IsWork? ");
             TocarPantalla.SetActive(false);
@@ -159,10 +160,11 @@ public class AbrirCofre : MonoBehaviour
             CofreCompleto.SetBool("Abrir", true);
             CofreBasicoAnimar.SetBool("On", true);
         }
-        if (CofreRaro)
+        if (CofreRaro.activeSelf)
         {
             Debug.Log("acumapatad? ");
             TocarPantalla.SetActive(false);
+            Comprobación = true;
             CofreCompleto.SetBool("Abrir", true);
             CofreRaroAnimar.SetBool("On", true);
         }

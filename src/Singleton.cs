@@ -29,9 +29,9 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     [SerializeField] private bool dontDestroy;
     public virtual void Awake()
     {
-        // The first instance to wake up keeps the slot; any later one destroys its whole
-        // GameObject, not just this component.
-        if (m_instance == null)
+        // The instance in the slot (Instance may have found it before it woke), or the first to
+        // wake up, keeps the slot; any other destroys its whole GameObject, not just this component.
+        if (m_instance == null || m_instance == this)
         {
             m_instance = this as T;
 

@@ -52,9 +52,8 @@ public class SnakeController : MonoBehaviour
         }
 
 
-        // This check runs every frame, so while health stays below the threshold
-        // AturdiendoCriatura runs again each frame and starts a new WakeUpSnake each time.
-        if (RequisitoLifeAturdir >= Life.SaludActual)
+        // Skipped while stunned, so one stun starts one WakeUpSnake, which sets the next threshold.
+        if (!Aturdido && RequisitoLifeAturdir >= Life.SaludActual)
         {
             AturdiendoCriatura();
         }

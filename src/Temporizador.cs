@@ -133,7 +133,7 @@ public class Temporizador : MonoBehaviour
 
                 EnergiaText.text = NºEnergia + "/" + MaxEnergia;
                 // Adds one point for each MinRecover minutes, so 7 minutes with MinRecover 2 adds
-                // 3 points, and the timestamp is reset on every step.
+                // 3 points; the timestamp and the estimate keep the minute left over.
                 while (min >= MinRecover)
                 {
                     Debug.Log("Ahora faltan..." + TiempoEstimadoMin + "Minturos para rellenar la enrgia al max");
@@ -142,8 +142,8 @@ public class Temporizador : MonoBehaviour
                     EnergiaText.text = NºEnergia + "/" + MaxEnergia;
                     Debug.Log("Energia..." + NºEnergia);
                     PlayerPrefs.SetInt("EnergiaActual", NºEnergia);
-                    PlayerPrefs.SetInt("TiempoTotalEstimadoMin", TiempoEstimadoMin);
-                    PlayerPrefs.SetString("FechaGastoEnergia", DateTime.Now.ToString());
+                    PlayerPrefs.SetInt("TiempoTotalEstimadoMin", TiempoEstimadoMin + min);
+                    PlayerPrefs.SetString("FechaGastoEnergia", DateTime.Now.AddMinutes(-min).ToString());
                     Debug.Log("FechaGuardada corectamente");
                 }
 
@@ -256,8 +256,10 @@ public class Temporizador : MonoBehaviour
             NºEnergia++;
             PlayerPrefs.SetInt("EnergiaActual", NºEnergia);
 
+            EnergiaGastada = MaxEnergia - NºEnergia;
             TiempoEstimadoMin = EnergiaGastada * MinRecover;
             PlayerPrefs.SetInt("TiempoTotalEstimadoMin", TiempoEstimadoMin);
+            PlayerPrefs.SetString("FechaGastoEnergia", DateTime.Now.ToString());
             Debug.Log("Tiempo total estimado" + TiempoEstimadoMin);
             RestaurarTempo();
 

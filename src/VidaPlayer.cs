@@ -51,7 +51,7 @@ public class VidaPlayer : MonoBehaviourPun, IPunObservable
         }
 
 
-        SaludActual = 1000;
+        SaludActual = Slider.maxValue;
         ControlSlider();
 
     }

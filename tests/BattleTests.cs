@@ -22,6 +22,11 @@ public class BattleTests
         Assert.Equal(960, vida.SaludActual);
         Assert.Equal(960, vida.Slider.value);
         Assert.Equal(Color.Lerp(Color.red, Color.green, 0.96f), vida.FillImage.color);
+        vida.S_ControlPlayer.live = 500;
+        vida.gameObject.SetActive(false);
+        vida.gameObject.SetActive(true);
+        Assert.Equal(500, vida.SaludActual);
+        vida.SaludActual = 960;
 
         vida.photonView.IsMine = false;
         Juego.Run("hit Barco Fuego");
@@ -59,6 +64,9 @@ public class BattleTests
         Juego.Run("frames 2 0.1");
         Assert.False(Serpiente.Aturdido || Serpiente.AlertaTexto.activeSelf);
         Assert.Equal(800, Serpiente.RequisitoLifeAturdir);
+        for (int i = 0; i < 10; i++) Disparar("Criatura");
+        Juego.Run("frames 5 0.1");
+        Assert.True(Serpiente.Aturdido && Serpiente.AlertaTexto.activeSelf);
 
         Juego.Run("Criatura ActivarFuego");
         Assert.True(Serpiente.LanzarFuego.activeSelf && Serpiente.AudioEfect.isPlaying);

@@ -70,6 +70,7 @@ public class MenuTests
         Juego.Run("frames 1", "Tienda CofreBase", "Cofre TocarParaAbrir");
         Assert.False(cofre.TocarPantalla.activeSelf);
         Assert.True(cofre.CofreBasicoAnimar.GetBool("On"));
+        Assert.False(cofre.CofreRaroAnimar.GetBool("On"));
         Juego.Run("frames 1");
         Transform premio = Assert.Single(premios());
         Assert.Equal(premio.parent.position.ToString(), premio.position.ToString());
@@ -205,7 +206,12 @@ public class MenuTests
         Assert.Equal(4, PlayerPrefs.GetInt("TiempoTotalEstimadoMin"));
         Juego.Run("frames 119 1");
         Assert.Equal("8/10", Juego.Text("Energia"));
+        PlayerPrefs.SetString("FechaGastoEnergia", DateTime.Now.AddMinutes(-2).ToString());
         Juego.Run("frames 1 1");
+        Assert.Equal("9/10", Juego.Text("Energia"));
+        Assert.Equal(2, PlayerPrefs.GetInt("TiempoTotalEstimadoMin"));
+        Juego.Start("Menu");
+        Juego.Run("frames 1");
         Assert.Equal("9/10", Juego.Text("Energia"));
         Juego.Run("Temporizador GanarEnergia", "frames 1");
         Assert.Equal("10/10", Juego.Text("Energia"));

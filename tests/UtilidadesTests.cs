@@ -32,8 +32,13 @@ public class UtilidadesTests
         Assert.False(segundo.gameObject);
         Assert.Same(creado, Gestor.Instance);
 
-        Juego.New("");
-        var enEscena = new GameObject("EnEscena").AddComponent<Gestor>();
+        // Another script's Awake reads Instance before the scene's own Gestor has woken.
+        Gestor enEscena = null, leido = null;
+        Engine.scenes["Gestor"] = () => { enEscena = new GameObject("EnEscena").AddComponent<Gestor>(); leido = Gestor.Instance; };
+        Engine.LoadScene("Gestor");
+        Engine.Frame(0.1f);
+        Assert.Same(enEscena, leido);
+        Assert.True(enEscena.gameObject);
         Assert.Same(enEscena, Gestor.Instance);
     }
 }
