@@ -17,7 +17,7 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
         _image = GetComponent<Image>();
 
         Texture2D tex = _image.sprite.texture;
-        bool alphaDetectionPossible = false;
+        bool alphaDetectionImpossible = false;
         if (tex != null)
         {
             try
@@ -29,17 +29,16 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
             catch (UnityException ex)
             {
                 Debug.LogError(ex.Message);
-                // Despite its name, this flag is true when alpha detection is not possible and
-                // only triggers the error log below.
-                alphaDetectionPossible = true;
+                // Only triggers the error log below.
+                alphaDetectionImpossible = true;
             }
         }
         else
         {
-            alphaDetectionPossible = true;
+            alphaDetectionImpossible = true;
         }
 
-        if (alphaDetectionPossible)
+        if (alphaDetectionImpossible)
         {
             Debug.LogError("This script need an Image with a readbale Texture2D to work.");
         }
