@@ -31,8 +31,7 @@ public class AreaAtack : MonoBehaviour
 
             // The previous zone's turn is undone before applying this one, so the creature always
             // ends at Rotacion from its base facing.
-            float LastRotation = ScrictControlerArea.LastRotation;
-            Criatura.transform.Rotate(0, -LastRotation, 0);
+            Criatura.transform.Rotate(0, -ScrictControlerArea.LastRotation, 0);
             Criatura.transform.Rotate(0, Rotacion, 0);
             // Stored on the shared AreaControler so the next zone knows what to undo.
             ScrictControlerArea.LastRotation = Rotacion;

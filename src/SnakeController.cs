@@ -73,7 +73,7 @@ public class SnakeController : MonoBehaviour
         Aturdido = true;
         StartCoroutine("WakeUpSnake");
         
-        AlertaTexto.SetActive(true); ;
+        AlertaTexto.SetActive(true);
     }
 
     /// <summary>

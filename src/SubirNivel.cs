@@ -159,8 +159,7 @@ public class SubirNivel : MonoBehaviour
             RecompensaSubirNivel.SetActive(true);
 
             //Dar el oro
-            int _myLevel = LV;
-            int _multiplicador = _myLevel;
+            int _multiplicador = LV;
 
             //Que vale (50)
             int _valorPorLevel = 50;

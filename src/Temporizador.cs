@@ -109,10 +109,8 @@ public class Temporizador : MonoBehaviour
                 Debug.Log("La energia fue restaurada");
                 PlayerPrefs.SetInt("EnergiaActual", NºEnergia);
 
-                int _min = 0;
-
-                PlayerPrefs.SetInt("TiempoTotalEstimadoMin", _min);
-                PlayerPrefs.SetInt("TiempoEstimadoMin", _min);
+                PlayerPrefs.SetInt("TiempoTotalEstimadoMin", 0);
+                PlayerPrefs.SetInt("TiempoEstimadoMin", 0);
             }
             else if (_minutos < TiempoEstimadoMin)
             {
@@ -164,10 +162,8 @@ public class Temporizador : MonoBehaviour
             Debug.Log("La energia fue restaurada");
 
 
-            int _min = 0;
-
-            PlayerPrefs.SetInt("TiempoTotalEstimadoMin", _min);
-            PlayerPrefs.SetInt("TiempoEstimadoMin", _min);
+            PlayerPrefs.SetInt("TiempoTotalEstimadoMin", 0);
+            PlayerPrefs.SetInt("TiempoEstimadoMin", 0);
         }
     }
 
