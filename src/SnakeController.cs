@@ -88,7 +88,7 @@ public class SnakeController : MonoBehaviour
         AlertaTexto.SetActive(false);
         animator.SetBool("AturdidoAnim", false);
 
-        //Le bajamos 100 a la vida actual y le volvemos a decir que este sea el valor a partir del cual Creaturamos
+        //Le bajamos 100 a la vida actual y le volvemos a decir que este sea el valor a partir del cual aturdimos
         RequisitoLifeAturdir = Life.SaludActual - Valor;
         Aturdido = false;
     }
