@@ -94,8 +94,8 @@ public static class Scenes
         cofre.AbrirCofreBasicoAnim = cofre.CofreBasico.AddComponent<Animation>();
         cofre.CofreRaro = Obj("CofreRaro", cofres);
         cofre.CofreRaroAnimar = cofre.CofreRaro.AddComponent<Animator>();
-        cofre.PadrePremio = Enumerable.Range(1, 3).Select(i => Obj("Premio" + i, cofres)).ToArray();
-        for (int i = 0; i < 3; i++) cofre.PadrePremio[i].transform.position = new Vector3(2 * i - 2, 1, 0);
+        cofre.PadrePremio = Enumerable.Range(1, AbrirCofre.NumeroPremios).Select(i => Obj("Premio" + i, cofres)).ToArray();
+        for (int i = 0; i < cofre.PadrePremio.Length; i++) cofre.PadrePremio[i].transform.position = new Vector3(2 * i - 2, 1, 0);
         cofre.Premio1 = cofre.PadrePremio[0].AddComponent<Animator>();
         cofre.Premio2 = cofre.PadrePremio[1].AddComponent<Animator>();
         cofre.Premio3 = cofre.PadrePremio[2].AddComponent<Animator>();
