@@ -348,8 +348,9 @@ namespace UnityEngine
         /// line "m_TagString: TAG".</summary>
         public static T Load<T>(string path) where T : Object
         {
-            if (!loaded.TryGetValue(typeof(T).Name + ":" + path, out Object asset))
-                loaded[typeof(T).Name + ":" + path] = asset = Read<T>(path);
+            string key = typeof(T).Name + ":" + path;
+            if (!loaded.TryGetValue(key, out Object asset))
+                loaded[key] = asset = Read<T>(path);
             return (T)asset;
         }
 
